@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HealthController : MonoBehaviour
+{
+    public Text e;
+    public GameObject host;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Reads the host's Move every frame; fails once the player is destroyed at zero health.
+        e.text = host.GetComponent<Move>().health.ToString();
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class scoreHandler : MonoBehaviour
+{
+    public Text e;
+    public GameObject host;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Same as the health display: fails once the host is destroyed.
+        e.text = host.GetComponent<Move>().score.ToString();
+    }
+}
