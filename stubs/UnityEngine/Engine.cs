@@ -7,12 +7,9 @@ public static class Engine
 {
     public static readonly List<GameObject> objects = new();
     internal static readonly List<GameObject> destroyed = new();
-    static readonly List<(MonoBehaviour script, string method, float due, float rate)> invokes = new();
+    internal static readonly List<(MonoBehaviour script, string method, float due, float rate)> invokes = new();
     internal const float step = 0.02f;
-    static float time;
-
-    internal static void InvokeRepeating(MonoBehaviour script, string method, float delay, float rate) =>
-        invokes.Add((script, method, time + delay, rate));
+    internal static float time;
 
     public static void Frame(params KeyCode[] held)
     {
@@ -98,7 +95,7 @@ public class MonoBehaviour : Component
     internal bool started;
 
     public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-        Engine.InvokeRepeating(this, methodName, time, repeatRate);
+        Engine.invokes.Add((this, methodName, Engine.time + time, repeatRate));
 
     // Messages are found by name, private ones too; a script's exception is logged and the frame goes on.
     internal void Send(string message, params object[] arguments)
