@@ -14,7 +14,8 @@ public class HealthController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Reads the host's Move every frame; fails once the player is destroyed at zero health.
-        e.text = host.GetComponent<Move>().health.ToString();
+        // Reads the host's Move while the player lives.
+        if (host)
+            e.text = host.GetComponent<Move>().health.ToString();
     }
 }

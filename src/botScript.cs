@@ -13,7 +13,7 @@ public class botScript : MonoBehaviour
         transform.position = new Vector3(0, 20, 0);
         // Horizontal launch speed is half the player's x, e.g. player at x=8 gives 4; it holds
         // only until Update overwrites x.
-        rb.velocity = new Vector3(GameObject.Find("Player").transform.position.x / 2, -40, 0);
+        rb.velocity = new Vector3(GameObject.Find("Player")?.transform.position.x / 2 ?? 0, -40, 0);
     }
     private void OnCollisionEnter(Collision collision)
     {
@@ -34,11 +34,11 @@ public class botScript : MonoBehaviour
     void Update()
     {
         // When x positions are exactly equal, the horizontal velocity is left unchanged.
-        if(GameObject.Find("Player").transform.position.x > transform.position.x)
+        if(GameObject.Find("Player")?.transform.position.x > transform.position.x)
         {
             rb.velocity = new Vector3(3, rb.velocity.y, 0);
         }
-        else if(GameObject.Find("Player").transform.position.x < transform.position.x)
+        else if(GameObject.Find("Player")?.transform.position.x < transform.position.x)
         {
             rb.velocity = new Vector3(-3, rb.velocity.y, 0);
         }

@@ -14,7 +14,8 @@ public class scoreHandler : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Same as the health display: fails once the host is destroyed.
-        e.text = host.GetComponent<Move>().score.ToString();
+        // Same as the health display.
+        if (host)
+            e.text = host.GetComponent<Move>().score.ToString();
     }
 }

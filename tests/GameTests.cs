@@ -66,12 +66,15 @@ public class GameTests
     [Fact]
     public void EnemyContactCostsSevenAndKillsAtZero()
     {
+        var errors = new StringWriter();
+        Console.SetError(errors);
         Frames(30);
         Assert.StartsWith("health 93 ", Program.Line());
         player.health = 7;
         Frames(30, D);
         Frames(100);
         Assert.Null(GameObject.Find("Player"));
+        Assert.Empty(errors.ToString());
     }
 
     [Fact]

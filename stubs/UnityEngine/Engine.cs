@@ -69,6 +69,8 @@ public class GameObject : Object
         return primitive;
     }
 
+    public static implicit operator bool(GameObject exists) => Engine.objects.Contains(exists);
+
     public static GameObject Find(string name) => Engine.objects.Find(o => o.name == name);
 
     public T AddComponent<T>() where T : Component, new()
