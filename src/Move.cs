@@ -12,15 +12,14 @@ public class Move : MonoBehaviour
     {
         RaycastHit hit;
         
-        // Casts straight down from half a unit either side of centre; the second ray is tried only
-        // when the first hits nothing at all.
+        // Casts straight down from half a unit either side of centre; either may find the ground.
         if(Physics.Raycast(transform.position + new Vector3(.5f, 0, 0),new Vector3 (0,-1,0),out hit,Mathf.Infinity))
         {
             // Grounded means within 0.75 units of an object named exactly "Earth".
             if (hit.distance < .75 && hit.collider.name == "Earth")
                 return true;
         }
-        else if(Physics.Raycast(transform.position + new Vector3(-.5f,0,0), new Vector3(0, -1, 0), out hit, Mathf.Infinity))
+        if(Physics.Raycast(transform.position + new Vector3(-.5f,0,0), new Vector3(0, -1, 0), out hit, Mathf.Infinity))
         {
             if (hit.distance < .75 && hit.collider.name == "Earth")
                 return true;
