@@ -13,10 +13,8 @@ public class slashController : MonoBehaviour
         GetComponent<BoxCollider>().isTrigger = false;
         gameObject.AddComponent<Rigidbody>().isKinematic = true;
         transform.localScale = new Vector3(2, .25f, 1);
-        Quaternion temp = transform.parent.transform.rotation;
-        Vector3 tempVect = temp.eulerAngles;
         // Only yaw 0 or 180 places the slash; any other yaw leaves it at the parent's origin.
-        if (tempVect.y  == 0)
+        if (transform.parent.transform.rotation.eulerAngles.y == 0)
         {
             transform.position = transform.parent.transform.position + new Vector3(2.5f, 1, 0);
         }
